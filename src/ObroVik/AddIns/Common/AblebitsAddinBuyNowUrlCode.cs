@@ -1,0 +1,3 @@
+namespace ObroVik.AddIns.Common {
+    public enum AblebitsAddinBuyNowUrlCode { MergeCellsWizard }
+}

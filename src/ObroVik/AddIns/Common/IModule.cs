@@ -1,0 +1,5 @@
+namespace ObroVik.AddIns.Common {
+    public interface IModule {
+        void EnableButtons(bool enable);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace ObroVik.AddIns.Common {
+    public static class obdelixAddinUtils {
+        public static CultureInfo AddinCulture {
+            get { return CultureInfo.CurrentUICulture; }
+        }
+    }
+}

@@ -1,0 +1,3 @@
+namespace ObroVik.AddIns.ObdelixControls {
+    public enum AutoBackupActions { Manual, Auto }
+}
