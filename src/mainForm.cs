@@ -253,6 +253,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
       this.checkBoxBackup.Checked = this.Reg.BackupChecked;
       this.checkBoxBackup.Action = this.Reg.BackupAction;
       this.checkBoxIgnoreEmptyCells.Checked = this.Reg.chIgnoreEmptyCells;
+      this.Location = new System.Drawing.Point(this.Reg.mainFormLocationX, this.Reg.mainFormLocationY);
     }
     /// <summary>
     /// OK is enabled only for an activated copy or one with trial days left.
@@ -413,6 +414,14 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
 
       bool oldScreenUpdating = true;
       try {
+        // The licence is checked again at this point because the trial may have expired while the
+        // dialog was open. It comes before the backup, so a refusal leaves no backup sheet.
+        using (var tInfo = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) {
+          if (!(tInfo.ActivatedVersion || tInfo.TrialDays > 0)) {
+            Common.Messages.ShowWarning(AddinImages.merge_cells_all_16_64, Templates.Localization.messages.TrialExpired, Localization.strings.ProductNameShort);
+            return;
+          }
+        }
         if (this.checkBoxBackup.Checked) {
           Microsoft.Office.Interop.Excel._Worksheet rangeSheet = null;
           try {
@@ -431,14 +440,6 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
               Marshal.ReleaseComObject(rangeSheet);
             }
             rangeSheet = null;
-          }
-        }
-        // The licence is checked again at this point because the trial may have expired while the
-        // dialog was open.
-        using (var tInfo = new ObdelixThreadInfo(Consts.GetThreadInfoProperties())) {
-          if (!(tInfo.ActivatedVersion || tInfo.TrialDays > 0)) {
-            Common.Messages.ShowWarning(AddinImages.merge_cells_all_16_64, Templates.Localization.messages.TrialExpired, Localization.strings.ProductNameShort);
-            return;
           }
         }
         // Screen updating is turned off only for the run and is restored in the finally block,

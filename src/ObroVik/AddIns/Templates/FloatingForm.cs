@@ -51,7 +51,10 @@ namespace ObroVik.AddIns.Templates {
 
         public DialogResult ShowDialogEx(IntPtr ownerHandle, bool center) {
             Control owner = ownerHandle == IntPtr.Zero ? null : Control.FromHandle(ownerHandle);
-            if (center) {
+            // A form placed where it was last closed keeps its place; one never placed is centred.
+            if (!Location.IsEmpty) {
+                StartPosition = FormStartPosition.Manual;
+            } else if (center) {
                 StartPosition = owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
             }
             IsClosing = false;
