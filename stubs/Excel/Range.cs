@@ -30,8 +30,6 @@ namespace Microsoft.Office.Interop.Excel {
         public Range EntireColumn => new Range(s, a.Select(r => new Rect(1, r.C1, SheetData.MaxRow, r.C2)).ToList(), 2);
         // Rows and columns are counted in the first area only, cells in all of them, as Excel does.
         public int Count => view == 1 ? a[0].Rows : view == 2 ? a[0].Cols : (int)a.Sum(r => r.Count);
-        public int Row => First.R1;
-        public int Column => First.C1;
         public Worksheet Worksheet => new Worksheet(s);
         public object Parent => new Worksheet(s);
         public object AutoFit() => true;
@@ -164,7 +162,7 @@ namespace Microsoft.Office.Interop.Excel {
         }
 
         // A snapshot of the first area's values on the application's clipboard.
-        public object Copy(object Destination = null) {
+        public object Copy() {
             var f = First;
             var clip = new object[f.Rows, f.Cols];
             for (int r = 0; r < f.Rows; r++) {
@@ -173,7 +171,7 @@ namespace Microsoft.Office.Interop.Excel {
                 }
             }
             s.App.Clip = clip;
-            return Destination is Range ? ((Range)Destination).PasteSpecial(XlPasteType.xlPasteValues, XlPasteSpecialOperation.xlPasteSpecialOperationNone, null, null) : true;
+            return true;
         }
 
         // Values only: the clipboard's values from this range's top-left, the formulas dropped.

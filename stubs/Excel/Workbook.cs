@@ -133,7 +133,6 @@ namespace Microsoft.Office.Interop.Excel {
         }
 
         public void Protect(object Password = null, object Structure = null, object Windows = null) { b.Protect = Com.Flag(Structure, true); }
-        public void Unprotect(object Password = null) { b.Protect = false; }
         public void Activate() { b.Activate(b.Win, true); }
     }
 

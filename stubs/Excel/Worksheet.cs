@@ -117,7 +117,6 @@ namespace Microsoft.Office.Interop.Excel {
         Range UsedRange { get; }
         bool ProtectContents { get; }
         void Protect(object Password = null);
-        void Unprotect(object Password = null);
         Range get_Range(object Cell1, object Cell2 = null);
         void Activate();
         void Copy(object Before = null, object After = null);
@@ -137,7 +136,6 @@ namespace Microsoft.Office.Interop.Excel {
         public Range Cells => new Range(s, new List<Rect> { new Rect(1, 1, SheetData.MaxRow, SheetData.MaxCol) });
         public bool ProtectContents => s.Protect;
         public void Protect(object Password = null) { s.Protect = true; }
-        public void Unprotect(object Password = null) { s.Protect = false; }
         public ListObjects ListObjects => new ListObjects(s);
         public void Activate() { s.Book.ActivateSheet(s); }
 
