@@ -1,15 +1,7 @@
 namespace ObroVik.AddIns.Common {
+    // Nothing logs in this product; the add-in only creates the logger.
     public class Logger {
         public Logger(string product, string version, bool isCollection, bool enabled) {
-            Product = product;
-            Version = version;
-            IsCollection = isCollection;
-            Enabled = enabled;
         }
-
-        public string Product { get; }
-        public string Version { get; }
-        public bool IsCollection { get; }
-        public bool Enabled { get; }
     }
 }

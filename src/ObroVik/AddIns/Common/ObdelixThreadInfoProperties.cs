@@ -10,16 +10,12 @@ namespace ObroVik.AddIns.Common {
     public class ObdelixThreadInfoProperties {
         public Type ThreadClass { get; private set; }
         public ResourceManager Strings { get; private set; }
-        public Assembly Assembly { get; private set; }
         public Icon Icon { get; private set; }
-        public AblebitsAddinBuyNowUrlCode BuyNowCode { get; private set; }
 
         public void Init(Type threadClass, ResourceManager strings, object x, Assembly assembly, Icon icon, AblebitsAddinBuyNowUrlCode buyNowCode) {
             ThreadClass = threadClass;
             Strings = strings;
-            Assembly = assembly;
             Icon = icon;
-            BuyNowCode = buyNowCode;
         }
     }
 }
