@@ -90,7 +90,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
       ObroVik.AddIns.Templates.RegistratorInfo MyRegistratorInfo = new ObroVik.AddIns.Templates.RegistratorInfo("IxneNex.com Merge Cells Wizard for Microsoft Excel", GenerateSupportMail(), "http://www.vendor.example/excel-merge-cells-columns-rows-addins/index.php?r1=visitsite&r2=mcw&r3=about", "http://www.vendor.example/purchase/index.php?r1=purchase&r2=mcw&r3=nag", productVersion, Consts.HelpFilename, appObject);
       ObroVik.AddIns.Templates.aboutForm tempForm = new ObroVik.AddIns.Templates.aboutForm(MyRegistratorInfo);
       System.Windows.Forms.DialogResult retVal = tempForm.ShowDialog();
-      tempForm = null;
+      tempForm.Dispose();
       return retVal;
     }
     internal System.Windows.Forms.DialogResult ShowAboutForm(System.Windows.Forms.Control centerInControl)
@@ -101,7 +101,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
       ObroVik.AddIns.Templates.RegistratorInfo MyRegistratorInfo = new ObroVik.AddIns.Templates.RegistratorInfo("IxneNex.com Merge Cells Wizard for Microsoft Excel", GenerateSupportMail(), "http://www.vendor.example/excel-merge-cells-columns-rows-addins/index.php?r1=visitsite&r2=mcw&r3=about", "http://www.vendor.example/purchase/index.php?r1=purchase&r2=mcw&r3=nag", productVersion, helpButtonPath, appObject);
       ObroVik.AddIns.Templates.aboutForm tempForm = new ObroVik.AddIns.Templates.aboutForm(MyRegistratorInfo);
       System.Windows.Forms.DialogResult retVal = tempForm.ShowDialog();
-      tempForm = null;
+      tempForm.Dispose();
       return retVal;
     }
     internal System.Windows.Forms.DialogResult ShowTrialForm()

@@ -536,6 +536,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
       // own.
       if ((dataRange != null) && obdelixRangeUtils.IsMergedCell(dataRange)) {
         dataRange.UnMerge();
+        removeBackup = false;
       }
 
       Microsoft.Office.Interop.Excel.Range selection = null;
@@ -585,6 +586,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
             try {
               area.Copy();
               area.PasteSpecial(XlPasteType.xlPasteValues, XlPasteSpecialOperation.xlPasteSpecialOperationNone, Type.Missing, Type.Missing);
+              removeBackup = false;
             } catch {
               Common.Messages.ShowWarning(e.ProgressFormWindow, AddinImages.merge_cells_all_16_64, Templates.Localization.messages.ErrorSelectedRange, Localization.strings.ProductNameShort);
               return;
@@ -691,6 +693,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                 } catch {
                   if (destinationCell is Microsoft.Office.Interop.Excel.Range) {
                     (destinationCell as Microsoft.Office.Interop.Excel.Range).Value2 = "'" + sresult;
+                    removeBackup = false;
                   }
                 }
 
@@ -803,6 +806,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                 } catch {
                   if (destinationCell is Microsoft.Office.Interop.Excel.Range) {
                     (destinationCell as Microsoft.Office.Interop.Excel.Range).Value2 = "'" + sresult;
+                    removeBackup = false;
                   }
                 }
 
@@ -859,8 +863,8 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                                 Marshal.ReleaseComObject(a);
                               }
                             }
-                            removeBackup = false;
                           }
+                          removeBackup = false;
                         } catch {
                           Common.Messages.ShowWarning(e.ProgressFormWindow, AddinImages.merge_cells_all_16_64, Templates.Localization.messages.ErrorSelectedRange, Localization.strings.ProductNameShort);
                           return;
@@ -947,6 +951,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
             } catch {
               if (destinationCell is Microsoft.Office.Interop.Excel.Range) {
                 (destinationCell as Microsoft.Office.Interop.Excel.Range).Value2 = "'" + sresult;
+                removeBackup = false;
               }
             }
 

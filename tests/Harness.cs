@@ -24,6 +24,7 @@ namespace Tests {
         readonly Queue<Tuple<Action<mainForm>, bool>> steps = new Queue<Tuple<Action<mainForm>, bool>>();
         public int Opened;   // visits of the dialog
         public bool CancelProgress;   // Cancel in the progress window as the work starts
+        public bool CancelAtFirstCell;   // Cancel at the progress window's first update, after the first cell is read
         Exception error;
 
         public H(bool activated = true, int trial = 0, string version = "11.0", bool ribbon = true, Action<H> beforeStart = null) {
@@ -37,6 +38,12 @@ namespace Tests {
                 if (CancelProgress && Progress?.Visible == true) {
                     CancelProgress = false;
                     Progress.Controls.OfType<Button>().First().PerformClick();
+                }
+                if (CancelAtFirstCell && Progress?.Visible == true) {
+                    CancelAtFirstCell = false;
+                    var cancel = Progress.Controls.OfType<Button>().First();
+                    cancel.BeginInvoke((Action)cancel.PerformClick);
+                    System.Threading.Thread.Sleep(60);   // past the window's 50 ms, so the first update pumps the click
                 }
             };
             M = new AddinModule();

@@ -128,6 +128,29 @@ namespace Tests {
             }
         }
 
+        // A run cancelled after it changed the sheet keeps the backup: formulas turned to values (rows),
+        // a cleared cell (all cells), an unmerged selection (cancelled at once).
+        [Theory]
+        [InlineData(0, false)]
+        [InlineData(2, false)]
+        [InlineData(0, true)]
+        public void ProgressCancelledAfterChangeKeepsBackup(int dir, bool merged) {
+            using (var h = new H()) {
+                h.R("A1:B1200").Value2 = "x";
+                h.R("A1").Formula = "=x";
+                if (merged) {
+                    h.R("A1:B1200").Merge();
+                }
+                h.CancelAtFirstCell = !merged;
+                h.CancelProgress = merged;
+                h.Merge("A1:B1200", Opt(dir, backup: true));
+                Assert.Equal(TM.WarningAddInStopped, h.Msgs.Last());   // after the merged-cells question
+                var copy = ((Excel.Worksheet)h.Book.Worksheets["Sheet1 (2)"]).get_Range("A1");
+                Assert.Equal("=x", copy.Formula);
+                Assert.Equal(merged, true.Equals(copy.MergeCells));
+            }
+        }
+
         [Fact]
         public void LicenceRefusedAtOkStopsAndLeavesNoBackup() {
             using (var h = new H()) {
