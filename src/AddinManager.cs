@@ -88,7 +88,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
             this.events = mainModule.GetEvents();
             this.module = mainModule.Instance;
             this.module.AddinInitialize += new OBDELIXEvents_EventHandler(this.onModule_AddinInitialize);
-            this.module.AddinFinalize += new OBDELIXEvents_EventHandler(this.onModule_AddinFinilize);
+            this.module.AddinFinalize += new OBDELIXEvents_EventHandler(this.onModule_AddinFinalize);
             this.module.AddinStartupComplete += new OBDELIXEvents_EventHandler(this.onModule_AddinStartupComplete);
         }
 
@@ -103,7 +103,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
             }
         }
 
-        private void onModule_AddinFinilize(object sender, EventArgs e)
+        private void onModule_AddinFinalize(object sender, EventArgs e)
         {
             // Shared forms are disposed only in standalone mode, matching the initialization in
             // onModule_AddinInitialize.
@@ -310,12 +310,12 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
         {
             // Only content protection is tested. Protection of objects or scenarios alone does not
             // block the wizard.
-            bool bProteced = ws.ProtectContents;
-            if(bProteced)
+            bool bProtected = ws.ProtectContents;
+            if(bProtected)
                Messages.ShowWarning(global::ObroVik.AddIns.xlMergeCellsWizard.AddinImages.merge_cells_all_16_64, 
                    obdelixExcelUtils.Application.appVersion >= ExcelVersion.Excel2002 ?
                    Templates.Localization.messages.ProtectedSheet : Templates.Localization.messages.ProtectedSheetExcel2000, strings.ProductNameShort);
-            return bProteced;        
+            return bProtected;        
         }
         
         public void GetRibbonTab(OBDELIXRibbonTab tab)

@@ -252,7 +252,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
       this.comboBoxDirection.TabIndex = 1;
       this.comboBoxDirection.UseDefaultStyle = true;
       this.comboBoxDirection.Value = "";
-      this.comboBoxDirection.SelectedIndexChanged += new System.EventHandler(this.onCheckBoxDirection_SelectedIndexChanged);
+      this.comboBoxDirection.SelectedIndexChanged += new System.EventHandler(this.onComboBoxDirection_SelectedIndexChanged);
       // 
       // checkBoxBackup
       // 

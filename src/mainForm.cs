@@ -76,7 +76,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
         ValueDelimiter.DelimiterLineBreak
       });
 
-      this.conrtolsInitialize();
+      this.controlsInitialize();
 
       this.CancelButton = this.mainTemplate.ButtonCancel;
       this.AcceptButton = this.mainTemplate.ButtonOK;
@@ -134,7 +134,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
     /// <summary>
     /// With no workbook open the OK button is disabled, since there is nothing to merge.
     /// </summary>
-    private void conrtolsInitialize() {
+    private void controlsInitialize() {
       this.Text = Localization.strings.ProductNameShort;
 
       Microsoft.Office.Interop.Excel.Workbooks _workbooks = null; 
@@ -160,7 +160,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
       // The handler is called directly after setting the index so the method list and the tip
       // picture match the direction from the start.
       this.comboBoxDirection.SelectedIndex = 0;
-      this.onCheckBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
+      this.onComboBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
 
       registryLoad();
     }
@@ -209,20 +209,20 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
           // The direction handler is called by hand so the method list is rebuilt for the saved
           // direction before the saved method index is applied.
           this.comboBoxDirection.SelectedIndex = this.Reg.cbDirectionIndex;
-          this.onCheckBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
+          this.onComboBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
           this.comboBoxMethod.SelectedIndex = this.Reg.cbMethodIndex;
           break;
         case mcwFormType.ColumnsIntoOne:
           this.comboBoxDirection.SelectedIndex = 0;
-          this.onCheckBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
+          this.onComboBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
           break;
         case mcwFormType.RowsIntoOne:
           this.comboBoxDirection.SelectedIndex = 1;
-          this.onCheckBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
+          this.onComboBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
           break;
         case mcwFormType.CellsIntoOne:
           this.comboBoxDirection.SelectedIndex = 2;
-          this.onCheckBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
+          this.onComboBoxDirection_SelectedIndexChanged(this.comboBoxDirection, null);
           break;
       }
 
@@ -282,7 +282,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
     private void onButtonOK_Click(object sender, System.EventArgs e) {
       registrySave();
 
-      string tempBob = string.Empty;
+      string backupSheetName = string.Empty;
       addValueToSeparatorComboboxItems(this.comboBoxSeparator, comboBoxSeparator.Text);
 
       Microsoft.Office.Interop.Excel.Range dataRange = this.selectRangeControllerItem.GetDataRange();
@@ -431,7 +431,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                 return;
               }
             } else {
-              if (!obdelixExcelUtils.BackupWorksheet(rangeSheet, Localization.strings.ProductNameShort, AddinImages.merge_cells_all_16_64, out tempBob)) {
+              if (!obdelixExcelUtils.BackupWorksheet(rangeSheet, Localization.strings.ProductNameShort, AddinImages.merge_cells_all_16_64, out backupSheetName)) {
                 return;
               }
             }
@@ -455,8 +455,8 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
         // removeBackup starts as true in mergeCells and turns false at the first change to the
         // sheet. A temporary backup sheet is deleted only when nothing was changed, so a run that
         // was cancelled or failed early leaves no extra sheet behind.
-        if (removeBackup && !string.IsNullOrEmpty(tempBob)) {
-          obdelixWorksheetUtils.Delete(tempBob);
+        if (removeBackup && !string.IsNullOrEmpty(backupSheetName)) {
+          obdelixWorksheetUtils.Delete(backupSheetName);
         }
 
         this.ExcelApp.ScreenUpdating = oldScreenUpdating;
@@ -464,7 +464,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
         obdelixExcelUtils.ReleaseMemory();
       }
     }
-    private void onCheckBoxDirection_SelectedIndexChanged(object sender, EventArgs e) {
+    private void onComboBoxDirection_SelectedIndexChanged(object sender, EventArgs e) {
       this.comboBoxMethod.Items.Clear();
       this.comboBoxMethod.Items.AddRange(getMergeMethodList(comboBoxDirection.SelectedIndex));
       this.comboBoxMethod.SelectedIndex = 0;
@@ -607,9 +607,9 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                   break;
                 }
 
-                for (int _columnIndex = 1; _columnIndex <= columnCount; _columnIndex++) {
+                for (int columnIndex = 1; columnIndex <= columnCount; columnIndex++) {
 
-                  Microsoft.Office.Interop.Excel.Range cell = area.Cells[rowIndex, _columnIndex] as Microsoft.Office.Interop.Excel.Range;
+                  Microsoft.Office.Interop.Excel.Range cell = area.Cells[rowIndex, columnIndex] as Microsoft.Office.Interop.Excel.Range;
 
                   string cellText = string.Empty;
                   // A cell in a hidden column can show a Text of "####" or nothing at all, so its
@@ -636,7 +636,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                           sresult = sresult + delimiter + cellText;
                         }
                       } else {
-                        if (_columnIndex == 1) {
+                        if (columnIndex == 1) {
                           sresult = cellText;
                         } else {
                           sresult = sresult + delimiter + cellText;
@@ -855,12 +855,12 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                           if (!obdelixRangeUtils.IsMergedCell(cell)) {
                             cell.ClearContents();
                           } else {
-                            Microsoft.Office.Interop.Excel.Range a = cell.MergeArea;
+                            Microsoft.Office.Interop.Excel.Range mergeArea = cell.MergeArea;
                             try {
-                              a.ClearContents();
+                              mergeArea.ClearContents();
                             } finally {
-                              if (a != null) {
-                                Marshal.ReleaseComObject(a);
+                              if (mergeArea != null) {
+                                Marshal.ReleaseComObject(mergeArea);
                               }
                             }
                           }
