@@ -302,12 +302,11 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
             return;
           } else {
             bool oldExcelXls = false;
-            // Picking the whole sheet gives a cell count equal to the full grid: 65536 rows by 256
-            // columns is 16777216 in the old file format, and 1048576 rows by 16384 columns is
-            // 17179869184 in newer files. Such a selection is replaced by the used range so the
-            // loops do not walk every empty cell.
-            if ((int)obdelixExcelUtils.Application.appVersion <= 11) { //Excel2003
-              if (cellsCount == 16777216) {
+            // Picking the whole sheet gives a cell count equal to the full grid of the old or the
+            // new file format. Such a selection is replaced by the used range so the loops do not
+            // walk every empty cell.
+            if (obdelixExcelUtils.Application.appVersion <= ExcelVersion.Excel2003) {
+              if (cellsCount == Consts.EXCEL_MAX_CELLS_COUNT_2003) {
                 oldExcelXls = true;
               }
             } else {
@@ -318,10 +317,10 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                       // up at run time rather than through the interop type. A workbook in
                       // compatibility mode has the smaller grid even in a newer Excel.
                       if ((bool)workbook.GetType().InvokeMember("Excel8CompatibilityMode", System.Reflection.BindingFlags.GetProperty, null, workbook, new object[] { })) {
-                          if (cellsCount == 16777216) {
+                          if (cellsCount == Consts.EXCEL_MAX_CELLS_COUNT_2003) {
                               oldExcelXls = true;
                           }
-                      } else if (cellsCount == 17179869184) {
+                      } else if (cellsCount == Consts.EXCEL_MAX_CELLS_COUNT) {
                           oldExcelXls = true;
                       }
                   } finally {
