@@ -117,7 +117,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
             // UserControl is false when Excel was started through automation rather than by a
             // user. The version warning is then skipped so that no modal dialog blocks the
             // automating process.
-            if (hostApp != null ? hostApp.UserControl : false)
+            if (hostApp != null && hostApp.UserControl)
             {
                 if (!AddinManager.IsCollection)
                 {
@@ -229,7 +229,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
                     selected = xlApp.Selection;
                     // Selection can be a shape or chart instead of a Range. Only a Range opens the
                     // wizard, and anything else produces the warning below.
-                    if (selected != null && selected is Excel.Range)
+                    if (selected is Excel.Range)
                     {
 
                         // IsFinal returns true when the workbook cannot be changed; it shows its

@@ -121,9 +121,6 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
 
         private void AddinModule_AddinStartupComplete(object sender, EventArgs e)
         {
-            Excel._Application xlApp = this.ExcelApp;
-            bool userControl = xlApp.UserControl;
-
             // This arms a one-time check that runs on the next workbook activation, when a window
             // is available to show it.
             isBuyNowShouldBeShown = true;

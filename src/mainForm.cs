@@ -52,7 +52,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
     #region main
 
     internal mainForm(mcwFormType formType) {
-      this._formType = formType;;
+      this._formType = formType;
       this.InitializeComponent();
       
       this.checkBoxBackup.EnableWorkbookAutoBackup = AddinManager.IsAutoBackupEnabled && Common.AutoBackup.Settings.Enabled;
@@ -595,8 +595,7 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
           int rowCount = obdelixRangeUtils.RowsCount(area);
           int columnCount = obdelixRangeUtils.ColumnsCount(area);
 
-          int comboBoxDirectionSelectedIndex = comboBoxDirection.SelectedIndex;
-          switch (comboBoxDirectionSelectedIndex)
+          switch (comboBoxDirection.SelectedIndex)
           {
             case 0:
               for(int rowIndex = 1; rowIndex <= rowCount; rowIndex++) {
@@ -1101,14 +1100,11 @@ namespace ObroVik.AddIns.xlMergeCellsWizard {
     }
     private void onMainTemplate_ObdelixHelpClick(object sender, System.EventArgs e) {
       if (comboBoxDirection.SelectedIndex == 0) {
-        string hlink = Localization.strings.ProductHelpLinkColumns;
-        obdelixHtmlHelp.ShowHelpWithHostVersion(hlink, string.Empty);
+        obdelixHtmlHelp.ShowHelpWithHostVersion(Localization.strings.ProductHelpLinkColumns, string.Empty);
       } else if (comboBoxDirection.SelectedIndex == 1) {
-        string hlink = Localization.strings.ProductHelpLinkRows;
-        obdelixHtmlHelp.ShowHelpWithHostVersion(hlink, string.Empty);
+        obdelixHtmlHelp.ShowHelpWithHostVersion(Localization.strings.ProductHelpLinkRows, string.Empty);
       } else {
-        string hlink = Localization.strings.ProductHelpLinkCells;
-        obdelixHtmlHelp.ShowHelpWithHostVersion(hlink, string.Empty);
+        obdelixHtmlHelp.ShowHelpWithHostVersion(Localization.strings.ProductHelpLinkCells, string.Empty);
       }
     }
 

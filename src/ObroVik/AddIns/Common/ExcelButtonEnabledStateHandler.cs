@@ -104,7 +104,7 @@ namespace ObroVik.AddIns.Common {
             object activeSheet = null;
 
             try {
-                // WindowState is read late-bound with Excel's culture and then compared as an int.
+                // WindowState is read late-bound with Excel's culture.
                 XlWindowState windowState = (XlWindowState)window.GetType().InvokeMember(
                     "WindowState",
                     BindingFlags.GetProperty,
@@ -115,7 +115,7 @@ namespace ObroVik.AddIns.Common {
                 activeSheet = (window as Window).ActiveSheet;
                 // A minimized window disables the buttons even when its active sheet is a
                 // worksheet.
-                EnableButtons((int)windowState != (int)XlWindowState.xlMinimized && obdelixWorksheetUtils.IsWorksheet(activeSheet));
+                EnableButtons(windowState != XlWindowState.xlMinimized && obdelixWorksheetUtils.IsWorksheet(activeSheet));
             } finally {
                 obdelixUtils.ReleaseComObject(activeSheet);
             }
@@ -153,7 +153,7 @@ namespace ObroVik.AddIns.Common {
                     null,
                     obdelixExcelUtils.Application.excelCulture);
                 activeSheet = (window as Window).ActiveSheet;
-                EnableButtons((int)windowState != (int)XlWindowState.xlMinimized &&
+                EnableButtons(windowState != XlWindowState.xlMinimized &&
                     obdelixWorksheetUtils.IsWorksheet(activeSheet));
             } finally {
                 obdelixUtils.ReleaseComObject(activeSheet);
