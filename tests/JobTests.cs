@@ -1,4 +1,4 @@
-// One test for each job of DESIGN.md, through the add-in as a host connects it.
+// One test for each thing the add-in does, through the add-in as a host connects it.
 using System;
 using System.IO;
 using System.Linq;
@@ -21,7 +21,7 @@ namespace Tests {
         static readonly string Trial = TM.TrialExpired + Environment.NewLine + S.ProductBuyPage;
 
         [Fact]
-        public void J01_RibbonHasTabGroupAndLargeButton() {
+        public void RibbonHasTabGroupAndLargeButton() {
             using (var h = new H(ribbon: false)) {
                 var tab = XElement.Parse(h.M.GetCustomUI("Microsoft.Excel.Workbook")).Descendants().Single(e => e.Name.LocalName == "tab");
                 var group = tab.Elements().Single();
@@ -38,14 +38,14 @@ namespace Tests {
         [InlineData("9.0", true, true)]
         [InlineData("9.0", false, false)]
         [InlineData("11.0", true, false)]
-        public void J01_StartupWarnsOnExcel2000(string version, bool userControl, bool warns) {
+        public void StartupWarnsOnExcel2000(string version, bool userControl, bool warns) {
             using (var h = new H(version: version, beforeStart: x => x.X.UserControl = userControl)) {
                 Assert.Equal(warns ? new[] { string.Format(TM.NotSupportVersionFormat, S.ProductName, Version) } : new string[0], h.Msgs);
             }
         }
 
         [Fact]
-        public void J02_RegisterWritesOfficeKeyAndUnregisterRemovesIt() {
+        public void RegisterWritesOfficeKeyAndUnregisterRemovesIt() {
             using (new H()) {
                 Func<string> find = () => {
                     using (var k = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\Excel\Addins")) {
@@ -65,7 +65,7 @@ namespace Tests {
         [Theory]
         [InlineData(false, 5, 1)]
         [InlineData(true, 0, 0)]
-        public void J03_LicenceNoticeOnFirstActivationAfterStartupOnly(bool activated, int trial, int notices) {
+        public void LicenceNoticeOnFirstActivationAfterStartupOnly(bool activated, int trial, int notices) {
             using (var h = new H(activated, trial, beforeStart: x => x.Run(() => x.Book.Activate()))) {
                 h.Run(() => h.Book.Activate());
                 h.Run(() => h.X.Workbooks.Add());
@@ -74,7 +74,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J04_ButtonEnabledOnlyOnWorksheetInOpenWindow() {
+        public void ButtonEnabledOnlyOnWorksheetInOpenWindow() {
             using (var h = new H()) {
                 h.Book.Charts.Add();
                 bool onChart = h.Press();
@@ -98,7 +98,7 @@ namespace Tests {
         [InlineData("final")]
         [InlineData("protected")]
         [InlineData("licence")]
-        public void J05_LaunchRefusedWithItsMessage(string kind) {
+        public void LaunchRefusedWithItsMessage(string kind) {
             using (var h = new H(activated: kind != "licence", version: kind == "excel2000" ? "9.0" : "11.0")) {
                 h.Fill("a,b|c,d").Sel("A1:B2");
                 var expected = new[] {
@@ -133,7 +133,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J05_AcceptedQuestionsOpenTheDialog() {
+        public void AcceptedQuestionsOpenTheDialog() {
             using (var h = new H()) {
                 h.Fill("a,b|c,d").R("A1:B1").Merge();
                 h.Book.NewWindow();
@@ -156,7 +156,7 @@ namespace Tests {
         [InlineData(0, false, "a;b,,,c,d|e;f,,,g,h|i,j,,k,l ")]
         [InlineData(1, false, ",a;b,,c,d|,e;f,,g,h|i,j,,k,l ")]
         [InlineData(0, true, "a;b,,,c,d|e;f,,,g,h|i,j,,k,l A1:B1 A2:B2")]
-        public void J06_ColumnsIntoOne(int method, bool merge, string expected) {
+        public void ColumnsIntoOne(int method, bool merge, string expected) {
             Directions(0, "A1:B2", method, merge, expected);
         }
 
@@ -164,7 +164,7 @@ namespace Tests {
         [InlineData(0, false, "a;e,b;f,,c,d|,,,g,h|i,j,,k,l ")]
         [InlineData(1, false, ",,,c,d|a;e,b;f,,g,h|i,j,,k,l ")]
         [InlineData(0, true, "a;e,b;f,,c,d|,,,g,h|i,j,,k,l A1:A2 B1:B2")]
-        public void J07_RowsIntoOne(int method, bool merge, string expected) {
+        public void RowsIntoOne(int method, bool merge, string expected) {
             Directions(1, "A1:B2", method, merge, expected);
         }
 
@@ -176,12 +176,12 @@ namespace Tests {
         [InlineData("A1:B2", 0, true, "a;b;e;f,,,c,d|,,,g,h|i,j,,k,l A1:B2")]
         [InlineData("A1:B2,D2:E3", 3, false, ",,,c,d|,a;b;e;f,,,|i,j,,,g;h;k;l ")]
         [InlineData("A1:B2,D2:E3", 0, true, "a;b;e;f,,,c,d|,,,g;h;k;l,|i,j,,, A1:B2 D2:E3")]
-        public void J08_CellsIntoOne(string sel, int method, bool merge, string expected) {
+        public void CellsIntoOne(string sel, int method, bool merge, string expected) {
             Directions(2, sel, method, merge, expected);
         }
 
         [Fact]
-        public void J09_MergeForcesClearAndClearOffKeepsSources() {
+        public void MergeForcesClearAndClearOffKeepsSources() {
             using (var h = new H()) {
                 string seen = null;
                 h.Fill("a,b|c,d").Merge("A1:B2", f => {
@@ -200,7 +200,7 @@ namespace Tests {
         [InlineData("A1", "WarningSingleCell")]
         [InlineData("A1:D9", "WarningSingleCell")]
         [InlineData("protected", "ProtectedWorkbook")]
-        public void J10_OkRefusesRangeAndKeepsDialogOpen(string range, string message) {
+        public void OkRefusesRangeAndKeepsDialogOpen(string range, string message) {
             using (var h = new H()) {
                 h.Fill("x", "B2");
                 if (range == "protected") {
@@ -215,7 +215,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J11_BackupKeptAfterChange() {
+        public void BackupKeptAfterChange() {
             using (var h = new H()) {
                 h.Fill("a,b|c,d").Merge("A1:B2", Opt(backup: true));
                 var copy = (Excel.Worksheet)h.Book.Worksheets["Sheet1 (2)"];
@@ -226,7 +226,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J12_SettingsRememberedBetweenRuns() {
+        public void SettingsRememberedBetweenRuns() {
             using (var h = new H()) {
                 string seen = null;
                 h.Fill("a,b|c,d").Merge("A1:B2", f => { Opt(2, 3, "--", clear: false, skip: true, wrap: true)(f); f.Location = new System.Drawing.Point(123, 45); });
@@ -241,7 +241,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J13_SpaceAndAltEnterInsertNamesThatJoinAsCharacters() {
+        public void SpaceAndAltEnterInsertNamesThatJoinAsCharacters() {
             using (var h = new H()) {
                 string[] items = null;
                 h.Fill("a,b|c,d").Merge("A1:B2", f => {
@@ -261,7 +261,7 @@ namespace Tests {
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
-        public void J14_HelpOpensTheDirectionsPage(int dir) {
+        public void HelpOpensTheDirectionsPage(int dir) {
             using (var h = new H()) {
                 string bin = Path.Combine(Path.GetTempPath(), "mcw-tests-bin"), log = Path.Combine(bin, "log"), path = Environment.GetEnvironmentVariable("PATH");
                 Directory.CreateDirectory(bin);
@@ -287,7 +287,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J15_RangeBoxFollowsSelectionTableLocksMergeCancelReselects() {
+        public void RangeBoxFollowsSelectionTableLocksMergeCancelReselects() {
             using (var h = new H()) {
                 string seen = null;
                 h.Fill("a,b,c|d,e,f").Sh.ListObjects.Add(Excel.XlListObjectSourceType.xlSrcRange, h.R("C1:C2"));
@@ -307,7 +307,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void J16_OfferedBoxGetsSplitButtonWhoseItemsPresetTheDialogWithoutSavingIt() {
+        public void OfferedBoxGetsSplitButtonWhoseItemsPresetTheDialogWithoutSavingIt() {
             using (var h = new H(ribbon: false)) {
                 new obdelixRegistry().cbDirectionIndex = 2;
                 var box = new OBDELIXRibbonBox(h.M.GetContainer()) { Id = "TabIxnenexData_GroupMerge_Box2" };

@@ -1,4 +1,4 @@
-// The rules, branches and error paths the jobs rest on.
+// The rules, branches and error paths the add-in rests on.
 using System.Linq;
 using System.Windows.Forms;
 using ObroVik.AddIns.xlMergeCellsWizard;

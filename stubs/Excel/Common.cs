@@ -17,7 +17,7 @@ namespace Microsoft.Office.Interop.Excel {
     public delegate void AppEvents_WindowResizeEventHandler(Workbook Wb, Window Wn);
     public delegate void AppEvents_SheetSelectionChangeEventHandler(object Sh, Range Target);
 
-    // Makes its subclasses COM objects for the runtime, so Marshal.ReleaseComObject accepts them (DESIGN.md).
+    // Makes its subclasses COM objects for the runtime, so Marshal.ReleaseComObject accepts them.
     [ComImport, Guid("93c2f043-827b-4398-aa16-1e0d52d39847")]
     public class StandInComBase { }
 
